@@ -111,6 +111,7 @@ public class mainSceneScript : MonoBehaviour {
 		int k						= Random.Range(0, playerResps.Length);
 		currentVhicle				= Instantiate(vehicles[currentVehicleIndex], new Vector3(playerResps[0].transform.position.x + 10, playerResps[0].transform.position.y, playerResps[0].transform.position.z), playerResps[0].transform.rotation) as GameObject; 
 		HUDCamera					= currentVhicle.GetComponent<CarControl>().HUDCamera;
+		currentVhicle.GetComponent<CarControl>().closeMoney			= closeMoney;
 		HUDCamera.SetActive(false);
 
 		camera.GetComponent<followTargetCar>().target				= currentVhicle.transform;
@@ -244,6 +245,9 @@ public class mainSceneScript : MonoBehaviour {
 
 	void startFinish(){
 		if (distance > 10000) {
+			if (PlayerPrefs.GetInt(nextTrack) != 1) {
+				clearStage.gameObject.SetActive(true);
+			}
 			PlayerPrefs.SetInt(nextTrack, 1);
 		}
 
