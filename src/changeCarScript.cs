@@ -166,10 +166,11 @@ public class changeCarScript : MonoBehaviour {
 
 		if(isBuyMessage)
 		if(GUI.Button(new Rect(140,160,65,73),string.Empty, buttonYes)){
-			// Yes unlocks the car, saves its key as 0, then deducts the price and saves the new
-			// balance.
+			// Yes unlocks the car, saves its key as 0 and its isBought key as 1 for carSpec, then
+			// deducts the price and saves the new balance.
 			carLocked[carIndex]=0;
 			PlayerPrefs.SetInt(carIndex.ToString(),0);
+			PlayerPrefs.SetInt("isBought"+carIndex.ToString(),1);
 			playerMoney=playerMoney-carPrices[carIndex];
 			PlayerPrefs.SetInt("playerMoney",playerMoney);
 			playerMoneyText.text=playerMoney.ToString();
@@ -201,7 +202,7 @@ public class changeCarScript : MonoBehaviour {
 	}
 	
 	void FixedUpdate () {
-
+		RotateCar();
 	}
 
 

@@ -58,6 +58,8 @@ public class mainMenuScript : MonoBehaviour {
 		}
 
 		if (GUI.Button (new Rect (20, 160, 120, 60), string.Empty, careerModeButton)) {
+			loadingEffect.SetActive (true);
+			Application.LoadLevel ("modesMenu");
 		}
 
 		if (GUI.Button (new Rect (440, 10, 40, 40), string.Empty, exitButton)) {

@@ -50,14 +50,13 @@ public class selectDivisionScript : MonoBehaviour {
 		lockedDivA.transform.position = pos;
 		lockedDivA.pixelInset = new Rect(Screen.width/5.8f,-Screen.height/2.7f,Screen.width/3.5f,Screen.height/12);
 
-		// Division A counts as open only when the key islockedDivA exists and the key isLockedDivA
-		// reads 0; GetInt gives 0 when that key is missing.
-		if(PlayerPrefs.HasKey("islockedDivA") && PlayerPrefs.GetInt("isLockedDivA") == 0)
+		// Division A counts as open only when the key islockedDivA exists and reads 0.
+		if(PlayerPrefs.HasKey("islockedDivA") && PlayerPrefs.GetInt("islockedDivA") == 0)
 		{
 			lockedDivA.gameObject.SetActive(false);
 		}
 		
-		if(PlayerPrefs.HasKey("islockedDivB") && PlayerPrefs.GetInt("isLockedDivB") == 0)
+		if(PlayerPrefs.HasKey("islockedDivB") && PlayerPrefs.GetInt("islockedDivB") == 0)
 		{
 			lockedDivB.gameObject.SetActive(false);
 		}
@@ -72,7 +71,7 @@ public class selectDivisionScript : MonoBehaviour {
 		{
 			//A
 			if(Input.touches[i].phase == TouchPhase.Began && buttonDivisionA.HitTest(Input.touches[i].position) &&
-			   PlayerPrefs.HasKey("islockedDivA") && PlayerPrefs.GetInt("isLockedDivA") == 0)
+			   PlayerPrefs.HasKey("islockedDivA") && PlayerPrefs.GetInt("islockedDivA") == 0)
 			{
 				PlayerPrefs.SetString("division","a");
 				loadingEffect.SetActive(true);
@@ -81,7 +80,7 @@ public class selectDivisionScript : MonoBehaviour {
 
 			//B
 			if(Input.touches[i].phase == TouchPhase.Began && buttonDivisionB.HitTest(Input.touches[i].position) &&
-			   PlayerPrefs.HasKey("islockedDivB") && PlayerPrefs.GetInt("isLockedDivB") == 0)
+			   PlayerPrefs.HasKey("islockedDivB") && PlayerPrefs.GetInt("islockedDivB") == 0)
 			{
 				PlayerPrefs.SetString("division","b");
 				loadingEffect.SetActive(true);

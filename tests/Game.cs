@@ -21,6 +21,15 @@ public abstract class Game {
 		return main;
 	}
 
+	// A scene of one script, as a menu scene holds it.
+	protected static T Open<T>() where T : MonoBehaviour, new() {
+		Engine.Clear();
+		Application.levelAsked = null;
+		T main = Scenes.Add<T>();
+		Engine.Step();
+		return main;
+	}
+
 	protected static void Click(float x, float y) {
 		Input.click = new Vector2(x, y);
 		Engine.Step();
