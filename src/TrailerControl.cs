@@ -112,6 +112,8 @@ public class TrailerControl : MonoBehaviour {
 
 	public void OnTriggerEnter(Collider other) {
 		if(other.name=="head"){
+			isConnected=true;
+			AudioSource.PlayClipAtPoint(connectSound,transform.position);
 		}
 	}
 

@@ -1,6 +1,6 @@
 /*
- * If any car was saved, points the camera's followTargetCar at cars[carIndex], using the
- * inspector's carIndex, not the saved value.
+ * If any car was saved, points the camera's followTargetCar at the saved car. It does so in Awake,
+ * which runs before followTargetCar's Start copies its target.
  */
 using UnityEngine;
 
@@ -9,9 +9,9 @@ public class selectCarScript : MonoBehaviour {
 	public Camera camera;
 	public int carIndex;
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 		if(PlayerPrefs.HasKey("carIndex")){
-			camera.gameObject.GetComponent<followTargetCar>().target=cars[carIndex].transform;
+			camera.gameObject.GetComponent<followTargetCar>().target=cars[PlayerPrefs.GetInt("carIndex")].transform;
 		}
 	}
 	

@@ -1,13 +1,13 @@
 /*
- * Points this object's followTargetCar at the saved car, or at car 0 if none was saved; this only
- * takes effect before followTargetCar's own Start copies its target.
+ * Points this object's followTargetCar at the saved car, or at car 0 if none was saved. It does so
+ * in Awake, which runs before followTargetCar's own Start copies its target.
  */
 using UnityEngine;
 
 public class setTargetCar : MonoBehaviour {
 
 	public GameObject[] cars;
-	void Start () {
+	void Awake () {
 		if(PlayerPrefs.HasKey("carIndex")){
 			gameObject.GetComponent<followTargetCar>().target=cars[PlayerPrefs.GetInt("carIndex")].transform;
 		}else{
