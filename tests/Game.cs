@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +31,10 @@ public abstract class Game {
 		return main;
 	}
 
+	protected static void Frames(int count) {
+		for (int i = 0; i < count; i++) Engine.Step();
+	}
+
 	protected static void Click(float x, float y) {
 		Input.click = new Vector2(x, y);
 		Engine.Step();
@@ -44,6 +49,19 @@ public abstract class Game {
 	protected static void Key(KeyCode key) {
 		Input.PressKey(key);
 		Engine.Step();
+	}
+
+	// A hit at that speed, touching at localZ along the object's length.
+	protected static void Crash(GameObject target, float speed, float localZ) {
+		Collision hit = new Collision();
+		hit.relativeVelocity = new Vector3(0, 0, speed);
+		hit.gameObject = new GameObject("wall");
+		hit.contacts = new[] { new ContactPoint { point = target.transform.position + new Vector3(0, 0, localZ) } };
+		target.SendMessage("OnCollisionEnter", hit);
+	}
+
+	protected static AudioSource[] OneShots() {
+		return Engine.objects.Where(go => go.name == "One shot audio").Select(go => go.GetComponent<AudioSource>()).ToArray();
 	}
 
 	protected static Collider Zone(string tag) {
