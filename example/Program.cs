@@ -30,18 +30,18 @@ static class Program {
 		Drive(0.1f, "near miss, closeMoney shown: " + race.closeMoney.gameObject.activeSelf);
 		Click(452, 136, "nitro");
 		Drive(1, "nitro factor " + car.nitroFactor + ", 1 s on");
-		Key(KeyCode.Escape, "Escape");
-		Console.WriteLine("    paused: " + race.isPaused + ", time scale " + Time.timeScale);
-		Key(KeyCode.Escape, "Escape");
-		Console.WriteLine("    paused: " + race.isPaused + ", time scale " + Time.timeScale);
 		Input.SetAxis("Vertical", 0);
-		while (car.isAlife) {
-			Collision crash = new Collision();
-			crash.relativeVelocity = new Vector3(0, 0, 20);
-			crash.contacts = new[] { new ContactPoint { point = car.transform.position + new Vector3(0, 0, -2) } };
-			car.gameObject.SendMessage("OnCollisionEnter", crash);
-			Drive(0.1f, "hard crash from behind, hit points " + car.hitPoints);
-		}
+		Drive(1, "throttle released, 1 s on");
+		Key(KeyCode.Escape, "Escape");
+		Console.WriteLine("    paused: " + race.isPaused + ", time scale " + Time.timeScale);
+		Key(KeyCode.Escape, "Escape");
+		Console.WriteLine("    paused: " + race.isPaused + ", time scale " + Time.timeScale);
+		Collision crash = new Collision();
+		crash.relativeVelocity = new Vector3(0, 0, 20);
+		crash.contacts = new[] { new ContactPoint { point = car.transform.position + new Vector3(0, 0, -2) } };
+		crash.gameObject = new GameObject("police car");
+		car.gameObject.SendMessage("OnCollisionEnter", crash);
+		Drive(0.1f, "hard crash from behind, hit points " + car.hitPoints + ", alive: " + car.isAlife);
 		Console.WriteLine("    distance record saved: " + Mathf.Round(PlayerPrefs.GetFloat("distanceRecord")));
 		Click(312, 196, "Menu");
 		Console.WriteLine("interstitials shown: " + AdmobAd.Instance().interstitialsShown);

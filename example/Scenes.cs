@@ -100,7 +100,7 @@ public static class Scenes {
 		car.AddComponent<SphereCollider>().radius = 2;
 		CarControl control = car.AddComponent<CarControl>();
 		control.carIndex = index;
-		control.hitPoints = 100;
+		control.hitPoints = 30;
 		control.maxEngineTorque = 500 + 250 * index;
 		control.wColAll = Wheels(car);
 		control.wColSteer = new[] { control.wColAll[0], control.wColAll[1] };

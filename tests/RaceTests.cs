@@ -44,9 +44,8 @@ public class RaceTests : Game {
 		car.transform.position += new Vector3(0, 0, 40);
 		PlayerPrefs.SetInt("playerMoney", 30);
 		Crash(car.gameObject, 2, -2);
-		Crash(car.gameObject, 20, -2);
-		Assert.Equal(60, car.hitPoints);
-		Crash(car.gameObject, 20, -2);
+		Crash(car.gameObject, 20, 2);
+		Assert.Equal(30, car.hitPoints);
 		Crash(car.gameObject, 20, -2);
 		Engine.Run(0.04f);
 		Assert.False(car.isAlife);

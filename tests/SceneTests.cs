@@ -69,7 +69,7 @@ public class SceneTests : Game {
 		GameObject car = (GameObject)Object.Instantiate(Scenes.Car(1), Vector3.zero, Quaternion.identity);
 		Engine.Step();
 		carSpec spec = car.GetComponent<carSpec>();
-		Assert.Equal(new[] { 1500f, 40f, 100f, 750f }, new[] { spec.carMass, spec.carMoblility, spec.carStrength, spec.carPower });
+		Assert.Equal(new[] { 1500f, 40f, 30f, 750f }, new[] { spec.carMass, spec.carMoblility, spec.carStrength, spec.carPower });
 		Assert.Equal(0, spec.isBought);
 		Assert.True(PlayerPrefs.HasKey("isBought1"));
 	}
