@@ -65,12 +65,9 @@ namespace UnityEngine {
 		}
 	}
 
+	// A blank texture: no pixels are kept.
 	public class Texture2D : Object {
-		public readonly int width, height;
-
 		public Texture2D(int width, int height) {
-			this.width = width;
-			this.height = height;
 		}
 	}
 
