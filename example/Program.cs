@@ -36,11 +36,7 @@ static class Program {
 		Console.WriteLine("    paused: " + race.isPaused + ", time scale " + Time.timeScale);
 		Key(KeyCode.Escape, "Escape");
 		Console.WriteLine("    paused: " + race.isPaused + ", time scale " + Time.timeScale);
-		Collision crash = new Collision();
-		crash.relativeVelocity = new Vector3(0, 0, 20);
-		crash.contacts = new[] { new ContactPoint { point = car.transform.position + new Vector3(0, 0, -2) } };
-		crash.gameObject = new GameObject("police car");
-		car.gameObject.SendMessage("OnCollisionEnter", crash);
+		Scenes.Crash(car.gameObject, 20, -2, "police car");
 		Drive(0.1f, "hard crash from behind, hit points " + car.hitPoints + ", alive: " + car.isAlife);
 		Console.WriteLine("    distance record saved: " + Mathf.Round(PlayerPrefs.GetFloat("distanceRecord")));
 		Click(312, 196, "Menu");

@@ -56,6 +56,15 @@ public static class Scenes {
 		return null;
 	}
 
+	// The host as physics: a hit on the target at that speed, touching it at localZ along its length.
+	public static void Crash(GameObject target, float speed, float localZ, string by) {
+		Collision hit = new Collision();
+		hit.relativeVelocity = new Vector3(0, 0, speed);
+		hit.gameObject = new GameObject(by);
+		hit.contacts = new[] { new ContactPoint { point = target.transform.position + new Vector3(0, 0, localZ) } };
+		target.SendMessage("OnCollisionEnter", hit);
+	}
+
 	public static T Add<T>(string tag = "Untagged") where T : Component, new() {
 		GameObject go = new GameObject(typeof(T).Name);
 		go.tag = tag;

@@ -22,11 +22,7 @@ namespace UnityEngine {
 		public static void Destroy(Object o) {
 			o.destroyed = true;
 			GameObject go = o as GameObject;
-			if (go != null) {
-				foreach (Component c in go.components) c.destroyed = true;
-			} else {
-				((Component)o).gameObject.components.Remove((Component)o);
-			}
+			if (go != null) foreach (Component c in go.components) c.destroyed = true;
 		}
 
 		// Clones a GameObject with copies of its components; references to the original or to its

@@ -51,13 +51,8 @@ public abstract class Game {
 		Engine.Step();
 	}
 
-	// A hit at that speed, touching at localZ along the object's length.
 	protected static void Crash(GameObject target, float speed, float localZ) {
-		Collision hit = new Collision();
-		hit.relativeVelocity = new Vector3(0, 0, speed);
-		hit.gameObject = new GameObject("wall");
-		hit.contacts = new[] { new ContactPoint { point = target.transform.position + new Vector3(0, 0, localZ) } };
-		target.SendMessage("OnCollisionEnter", hit);
+		Scenes.Crash(target, speed, localZ, "wall");
 	}
 
 	protected static AudioSource[] OneShots() {
