@@ -19,6 +19,15 @@ public static class Scenes {
 				mainMenuScript menu = Add<mainMenuScript>();
 				menu.loadingEffect = new GameObject("loadingEffect");
 				return menu;
+			case "modesMenu":
+				return Add<modesMenuScript>();
+			case "selectDivision":
+				selectDivisionScript divisions = Add<selectDivisionScript>();
+				divisions.loadingEffect = new GameObject("loadingEffect");
+				return divisions;
+			case "champMain":
+				// No script loads it by name; the host holds it so that it can be opened.
+				return Add<champMainScript>();
 			case "garage":
 				changeCarScript garage = Add<changeCarScript>();
 				garage.cars = new[] { Car(0), Car(1) };

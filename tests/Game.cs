@@ -22,15 +22,6 @@ public abstract class Game {
 		return main;
 	}
 
-	// A scene of one script, as a menu scene holds it.
-	protected static T Open<T>() where T : MonoBehaviour, new() {
-		Engine.Clear();
-		Application.levelAsked = null;
-		T main = Scenes.Add<T>();
-		Engine.Step();
-		return main;
-	}
-
 	protected static void Frames(int count) {
 		for (int i = 0; i < count; i++) Engine.Step();
 	}

@@ -26,7 +26,7 @@ public class MenuTests : Game {
 
 	[Fact]
 	public void ModesMenuSavesPoliceMadnessAndCampaignOpensComingSoon() {
-		modesMenuScript modes = Open<modesMenuScript>();
+		modesMenuScript modes = Load<modesMenuScript>("modesMenu");
 		Click(415, 180);
 		Assert.Equal(1, PlayerPrefs.GetInt("raceIndex"));
 		Assert.Equal("garage", Application.levelAsked);
@@ -40,7 +40,7 @@ public class MenuTests : Game {
 	public void ChampionshipAsksBeforeANewOneAndYesStartsOver() {
 		PlayerPrefs.SetInt("playerScore", 7);
 		PlayerPrefs.SetInt("playerRaceProgress", 3);
-		Open<champMainScript>();
+		Load<champMainScript>("champMain");
 		Touch(150, 180);
 		Touch(150, 125);
 		Assert.Null(Application.levelAsked);
@@ -51,16 +51,10 @@ public class MenuTests : Game {
 		Assert.Equal("selectDivision", Application.levelAsked);
 	}
 
-	selectDivisionScript Divisions() {
-		selectDivisionScript menu = Open<selectDivisionScript>();
-		menu.loadingEffect = new GameObject("loadingEffect");
-		return menu;
-	}
-
 	[Fact]
 	public void DivisionCIsAlwaysOpenAndAOnlyWhenSavedOpen() {
 		PlayerPrefs.SetInt("islockedDivA", 1);
-		selectDivisionScript menu = Divisions();
+		selectDivisionScript menu = Load<selectDivisionScript>("selectDivision");
 		Assert.True(menu.lockedDivA.gameObject.activeSelf);
 		Touch(390, 130);
 		Assert.Null(Application.levelAsked);
@@ -68,7 +62,7 @@ public class MenuTests : Game {
 		Assert.Equal("c", PlayerPrefs.GetString("division"));
 		Assert.Equal("garage", Application.levelAsked);
 		PlayerPrefs.SetInt("islockedDivA", 0);
-		menu = Divisions();
+		menu = Load<selectDivisionScript>("selectDivision");
 		Assert.False(menu.lockedDivA.gameObject.activeSelf);
 		Touch(390, 130);
 		Assert.Equal("a", PlayerPrefs.GetString("division"));
