@@ -24,9 +24,7 @@ static class Program {
 		CarControl car = race.currentVhicle.GetComponent<CarControl>();
 		Input.SetAxis("Vertical", 1);
 		Drive(3, "throttle for 3 s");
-		GameObject trafficZone = new GameObject("closeTrigger");
-		trafficZone.tag = "closeTrigger";
-		car.gameObject.SendMessage("OnTriggerEnter", trafficZone.AddComponent<Collider>());
+		car.gameObject.SendMessage("OnTriggerEnter", Scenes.Zone("closeTrigger"));
 		Drive(0.1f, "near miss, closeMoney shown: " + race.closeMoney.gameObject.activeSelf);
 		Click(452, 136, "nitro");
 		Drive(1, "nitro factor " + car.nitroFactor + ", 1 s on");

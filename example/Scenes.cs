@@ -74,6 +74,13 @@ public static class Scenes {
 		target.SendMessage("OnCollisionEnter", hit);
 	}
 
+	// The host as physics: a trigger zone with that tag, for a script's OnTriggerEnter.
+	public static Collider Zone(string tag) {
+		GameObject zone = new GameObject(tag);
+		zone.tag = tag;
+		return zone.AddComponent<Collider>();
+	}
+
 	public static T Add<T>(string tag = "Untagged") where T : Component, new() {
 		GameObject go = new GameObject(typeof(T).Name);
 		go.tag = tag;

@@ -49,10 +49,4 @@ public abstract class Game {
 	protected static AudioSource[] OneShots() {
 		return Engine.objects.Where(go => go.name == "One shot audio").Select(go => go.GetComponent<AudioSource>()).ToArray();
 	}
-
-	protected static Collider Zone(string tag) {
-		GameObject zone = new GameObject(tag);
-		zone.tag = tag;
-		return zone.AddComponent<Collider>();
-	}
 }

@@ -56,7 +56,7 @@ public class RaceTests : Game {
 	[Fact]
 	public void ANearMissEarnsTenAndShowsCloseMoneyForTwoSeconds() {
 		Race();
-		car.gameObject.SendMessage("OnTriggerEnter", Zone("closeTrigger"));
+		car.gameObject.SendMessage("OnTriggerEnter", Scenes.Zone("closeTrigger"));
 		Engine.Step();
 		Assert.Equal(10, PlayerPrefs.GetInt("playerMoney"));
 		Assert.Equal("10$", race.roundMoneyText.text);
@@ -104,7 +104,7 @@ public class RaceTests : Game {
 	public void TheCarEnteringTheThirdPartRecyclesTheFirstAhead() {
 		Race();
 		GameObject first = race.visibleParts[0], third = race.visibleParts[2];
-		third.SendMessage("OnTriggerEnter", Zone("track"));
+		third.SendMessage("OnTriggerEnter", Scenes.Zone("track"));
 		Engine.Step();
 		Assert.Same(third, race.visibleParts[2]);
 		third.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());

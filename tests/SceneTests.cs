@@ -40,9 +40,9 @@ public class SceneTests : Game {
 		crash.name = "crash";
 		crash.transform.position = new Vector3(1, 2, 3);
 		Engine.Step();
-		crash.gameObject.SendMessage("OnTriggerEnter", Zone("checkpoint"));
+		crash.gameObject.SendMessage("OnTriggerEnter", Scenes.Zone("checkpoint"));
 		Assert.Empty(OneShots());
-		crash.gameObject.SendMessage("OnTriggerEnter", Zone("Car"));
+		crash.gameObject.SendMessage("OnTriggerEnter", Scenes.Zone("Car"));
 		AudioSource sound = Assert.Single(OneShots());
 		Assert.Same(crash.sounds[0], sound.clip);
 		Assert.Equal(crash.transform.position, sound.transform.position);

@@ -92,7 +92,7 @@ public class VehicleTests : Game {
 		policeCarScript police = Police(1);
 		Assert.Equal("0$", police.moneyText.text);
 		police.transform.position = new Vector3(0, 0, 25);
-		police.gameObject.SendMessage("OnTriggerStay", Zone("Player"));
+		police.gameObject.SendMessage("OnTriggerStay", Scenes.Zone("Player"));
 		Engine.Step();
 		Assert.True(police.siren.activeSelf);
 		Assert.Equal(1, police.currentWaypoint);
@@ -211,13 +211,13 @@ public class VehicleTests : Game {
 		ahead.transform.position = new Vector3(0, 0, 10);
 		behind.transform.position = new Vector3(0, 0, -20);
 		Engine.Step();
-		trigger.gameObject.SendMessage("OnTriggerEnter", Zone("MainCamera"));
+		trigger.gameObject.SendMessage("OnTriggerEnter", Scenes.Zone("MainCamera"));
 		Assert.False(car.activeSelf);
 		ahead.transform.position = new Vector3(0, 0, 20);
-		trigger.gameObject.SendMessage("OnTriggerEnter", Zone("MainCamera"));
+		trigger.gameObject.SendMessage("OnTriggerEnter", Scenes.Zone("MainCamera"));
 		Assert.True(car.activeSelf);
 		Assert.False(car.rigidbody.isKinematic);
-		trigger.gameObject.SendMessage("OnTriggerExit", Zone("MainCamera"));
+		trigger.gameObject.SendMessage("OnTriggerExit", Scenes.Zone("MainCamera"));
 		Assert.False(car.activeSelf);
 		Assert.True(car.rigidbody.isKinematic);
 	}
