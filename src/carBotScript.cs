@@ -130,7 +130,7 @@ public class carBotScript : MonoBehaviour {
 		SetupWheelFrictionCurve();
 		startRPM = minEngineRPM; 
 		startSpeedKPH = 0f;// THIS IS A SHORTCUT FOR DISPLAYING DIFFICULTY
-		currentWaypointObject = new GameObject();
+		currentWaypointObject = null;						//NO RANDOM WAYPOINT UNTIL THE FIRST CHECKPOINT HANDS ONE ON
 	}
 	
 	private void Update () {

@@ -136,7 +136,7 @@ public class VehicleTests : Game {
 		Assert.False(police.isAlife);
 	}
 
-	// A traffic car, woken; away from the origin, where the empty target that Awake gives it stands.
+	// A traffic car, woken.
 	static carBotScript Bot(float z) {
 		GameObject car = (GameObject)Object.Instantiate(Scenes.Traffic(), new Vector3(0, 0, z), Quaternion.identity);
 		car.SetActive(true);
@@ -166,17 +166,20 @@ public class VehicleTests : Game {
 
 	[Fact]
 	public void ARandomBotTakesTheCheckpointsTargetAndBrakesForAnObstacle() {
-		carBotScript bot = Bot(-100);
+		carBotScript bot = Bot(0);
 		Engine.Step();
-		GameObject checkpoint = Waypoint(0, -100), next = Waypoint(0, -50);
-		checkpoint.GetComponent<wayPointScript>().nextTargets = new[] { next, Waypoint(5, 5) };
+		// Before its first checkpoint it drives straight on, at the origin too.
+		Assert.Equal(0, bot.inputSteer);
+		Assert.Equal(0.5f, bot.inputTorque);
+		GameObject checkpoint = Waypoint(0, 0), next = Waypoint(0, 50);
+		checkpoint.GetComponent<wayPointScript>().nextTargets = new[] { next, Waypoint(5, 105) };
 		bot.gameObject.SendMessage("OnTriggerEnter", checkpoint.GetComponent<Collider>());
 		Engine.Step();
 		Assert.Same(next, bot.currentWaypointObject);
 		Assert.Equal(0.5f, bot.inputTorque);
 		GameObject obstacle = new GameObject("obstacle");
 		obstacle.AddComponent<SphereCollider>();
-		obstacle.transform.position = new Vector3(0, 0, -96);
+		obstacle.transform.position = new Vector3(0, 0, 4);
 		Engine.Step();
 		Assert.Equal(-1, bot.inputTorque);
 		obstacle.tag = "visibleTrigger";
