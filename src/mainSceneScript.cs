@@ -314,7 +314,7 @@ public class mainSceneScript : MonoBehaviour {
 	public void getCarAlife(){
 	}
 	public void getSpeed(){
-		speedText.text 											= Mathf.Round(currentVhicle.GetComponent<CarControl>().carSpeedKPH / 1.7f).ToString() + " MPH";
+		speedText.text 											= Mathf.Round(currentVhicle.GetComponent<CarControl>().carSpeedKPH / 1.609f).ToString() + " MPH";
 	}
 
 	public void PauseMenu(){

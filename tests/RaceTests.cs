@@ -20,8 +20,8 @@ public class RaceTests : Game {
 		Assert.Equal(0, car.wColSteer[0].motorTorque);
 		foreach (WheelCollider wheel in car.wColDrive) wheel.rpm = 500;
 		Engine.Run(0.04f);
-		// 500 rpm on a 0.5 radius is 94.2 km/h, shown as 94.2 / 1.7 MPH.
-		Assert.Equal("55 MPH", race.speedText.text);
+		// 500 rpm on a 0.5 radius is 94.2 km/h, shown as 94.2 / 1.609 MPH.
+		Assert.Equal("59 MPH", race.speedText.text);
 	}
 
 	[Fact]
