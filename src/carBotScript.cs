@@ -203,7 +203,8 @@ public class carBotScript : MonoBehaviour {
 						wheelDrive.motorTorque = 0;								//DISABLE MOTORTORQUE
 						wheelDrive.brakeTorque = maxBrake * Mathf.Abs(inputTorque);
 					} else {
-						wheelDrive.brakeTorque = 0;
+						if (System.Array.IndexOf(wColDrive, wheelDrive) < 0 || wheelDrive.rpm <= (maxEngineRPM / gearRatio [currentGear]) + 500)	//KEEP THE BRAKE ON DRIVE WHEELS SPINNING FASTER THAN THE GEAR ALLOWS
+							wheelDrive.brakeTorque = 0;
 						isBrakeRelease = false;
 					}
 

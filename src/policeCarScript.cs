@@ -261,14 +261,13 @@ public class policeCarScript : MonoBehaviour {
 			{
 
 				// When farther than 15 from the current waypoint, the car jumps to the nearest
-				// waypoint within 100, scanning every index but the last. If none is that close,
-				// tgMin stays 0.
+				// waypoint within 100, scanning every index. If none is that close, tgMin stays 0.
 				if(waypointDistance > 15)
 				{
 					float dis = 100;
 					int tgMin = 0;
 					float tgDis = 0f;
-					for(int i=0; i<target.Length-1; i++)
+					for(int i=0; i<target.Length; i++)
 					{
 						tgDis = Vector3.Distance(transform.position,target[i].transform.position);
 						if(tgDis < dis)
@@ -517,7 +516,8 @@ public class policeCarScript : MonoBehaviour {
 					wheelCol.brakeTorque = 0;
 				}
 			}
-			// Forward input while rolling backward brakes hard before driving forward.
+			// Forward input while rolling backward brakes hard before driving forward; rolling
+			// forward, it releases every brake but the speed limiter's.
 			if(inputTorque > 0)
 			{
 				if(carSpeedKPH < 0)
@@ -527,7 +527,8 @@ public class policeCarScript : MonoBehaviour {
 				}
 				else
 				{
-					wheelCol.brakeTorque = 0;
+					if(System.Array.IndexOf(wColDrive, wheelCol) < 0 || wheelCol.rpm <= maxEngineRPM/gearRatio[currentGear] + 500)
+						wheelCol.brakeTorque = 0;
 					isBrakeRelease = false;
 				} 
 			}
