@@ -23,12 +23,12 @@ public class visibleTriggerScript : MonoBehaviour {
 
 	void OnTriggerEnter (Collider col) {
 			if(col.tag == "MainCamera") {
-				Vector3 forward = transform.TransformDirection(Vector3.back );
+				Vector3 back = transform.TransformDirection(Vector3.back );
 				RaycastHit hit;
-				Vector3 forward1 = transform.TransformDirection(Vector3.forward );
-				if( Physics.Raycast (transform.position, forward1 , out hit )) {
+				Vector3 forward = transform.TransformDirection(Vector3.forward );
+				if( Physics.Raycast (transform.position, forward , out hit )) {
 					if(hit.distance > 15) {
-						if( Physics.Raycast (transform.position, forward, out hit )) {
+						if( Physics.Raycast (transform.position, back, out hit )) {
 							if(hit.distance > 15) {
 							car.SetActive(true);
 							car.rigidbody.isKinematic = false;
