@@ -435,7 +435,7 @@ public class policeCarScript : MonoBehaviour {
 			if(contPointCoord.y > -0.4)
 			{
 				hitPoints -= Mathf.Abs(contPointCoord.z - 2)*10;
-				GameObject sp = Instantiate(sparks,point,transform.rotation) as GameObject;
+				Instantiate(sparks,point,transform.rotation);
 			}
 		}
 
