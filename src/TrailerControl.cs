@@ -190,9 +190,9 @@ public class TrailerControl : MonoBehaviour {
 			wfcS.asymptoteValue=frictionSidewaysMinValue/2;
 		}
 
-		foreach(WheelCollider x1 in wColAll){
-				x1.forwardFriction=wfcF;
-				x1.sidewaysFriction=wfcS;
+		foreach(WheelCollider wc in wColAll){
+				wc.forwardFriction=wfcF;
+				wc.sidewaysFriction=wfcS;
 		}
 	}
 
