@@ -73,12 +73,12 @@ public class followTargetCar : MonoBehaviour {
 	/// <summary>
 	/// Shifts an angle lying beyond ±360 by one turn, then clamps it to [min, max].
 	/// </summary>
-	static float ClampAngle(float yawAngle, float min, float max) {
-		if (yawAngle < -360)
-			yawAngle += 360;
-		if (yawAngle > 360)
-			yawAngle -= 360;
-		return Mathf.Clamp (yawAngle, min, max);
+	static float ClampAngle(float angle, float min, float max) {
+		if (angle < -360)
+			angle += 360;
+		if (angle > 360)
+			angle -= 360;
+		return Mathf.Clamp (angle, min, max);
 	}
   
 }
