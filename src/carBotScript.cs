@@ -166,9 +166,9 @@ public class carBotScript : MonoBehaviour {
 
 	public void SetValuesToColliders () {
 		if (isAlife) {
-			foreach (WheelCollider wheelDrive in wColSteer) 	//APPLIES STEER VALUE TO TWO WHEEL COLLIDERS
+			foreach (WheelCollider wheelCol in wColSteer) 	//APPLIES STEER VALUE TO TWO WHEEL COLLIDERS
 			{
-				wheelDrive.steerAngle = steer * inputSteer;
+				wheelCol.steerAngle = steer * inputSteer;
 			}
 			foreach (WheelCollider wheelDrive in wColDrive) 	//APPLIES MOTOR TORQUE TO ALL WHEEL COLLIDERS
 			{
@@ -182,29 +182,29 @@ public class carBotScript : MonoBehaviour {
 					wheelDrive.brakeTorque = minBrake;
 				}
 		}
-			foreach (WheelCollider wheelDrive in wColAll) 	//APPLIES BRAKE TORQUE TO ALL WHEEL COLLIDERS, MOTORTORQUE DISABLED
+			foreach (WheelCollider wheelCol in wColAll) 	//APPLIES BRAKE TORQUE TO ALL WHEEL COLLIDERS, MOTORTORQUE DISABLED
 			{
 
 				if (inputTorque < 0)										//IF INPUT IS NEGATIVE
 				{
 					if (carSpeedKPH > 0f ) {									//AND CAR SPEEDKPH IS POSITIVE
-						wheelDrive.motorTorque = 0;								//DISABLE MOTORTORQUE
-						wheelDrive.brakeTorque = maxBrake * Mathf.Abs(inputTorque);		//AND APPLY BRAKETORQUE
+						wheelCol.motorTorque = 0;								//DISABLE MOTORTORQUE
+						wheelCol.brakeTorque = maxBrake * Mathf.Abs(inputTorque);		//AND APPLY BRAKETORQUE
 						isBrakeRelease = true;
 					} else {
 
-							wheelDrive.brakeTorque = 0;}
+							wheelCol.brakeTorque = 0;}
 
 				}
 
 				if (inputTorque > 0)										//IF INPUT TORQUE IS POSITIVE
 				{
 					if (carSpeedKPH < 0f ) {									//AND CARSPEED IS NEGATIVE
-						wheelDrive.motorTorque = 0;								//DISABLE MOTORTORQUE
-						wheelDrive.brakeTorque = maxBrake * Mathf.Abs(inputTorque);
+						wheelCol.motorTorque = 0;								//DISABLE MOTORTORQUE
+						wheelCol.brakeTorque = maxBrake * Mathf.Abs(inputTorque);
 					} else {
-						if (System.Array.IndexOf(wColDrive, wheelDrive) < 0 || wheelDrive.rpm <= (maxEngineRPM / gearRatio [currentGear]) + 500)	//KEEP THE BRAKE ON DRIVE WHEELS SPINNING FASTER THAN THE GEAR ALLOWS
-							wheelDrive.brakeTorque = 0;
+						if (System.Array.IndexOf(wColDrive, wheelCol) < 0 || wheelCol.rpm <= (maxEngineRPM / gearRatio [currentGear]) + 500)	//KEEP THE BRAKE ON DRIVE WHEELS SPINNING FASTER THAN THE GEAR ALLOWS
+							wheelCol.brakeTorque = 0;
 						isBrakeRelease = false;
 					}
 
@@ -212,7 +212,7 @@ public class carBotScript : MonoBehaviour {
 
 				if (inputTorque == 0)										//IF INPUT TORQUE IS ZERO
 				{
-					wheelDrive.brakeTorque = minBrake;						//APPLY MINIMUM BRAKETORQUE TO KEEP CAR IN PLACE
+					wheelCol.brakeTorque = minBrake;						//APPLY MINIMUM BRAKETORQUE TO KEEP CAR IN PLACE
 					
 					if (isBrakeRelease == true) {
 						isBrakeRelease = false;
@@ -282,10 +282,10 @@ public class carBotScript : MonoBehaviour {
 				wheelDrive.forwardFriction = wfcF;
 				wheelDrive.sidewaysFriction = wfcS;
 			}
-		foreach (WheelCollider wheelDrive in wColSteer) 	//APPLY WHEELFRICTIONCURVES HERE 
+		foreach (WheelCollider wheelCol in wColSteer) 	//APPLY WHEELFRICTIONCURVES HERE 
 		{
-			wheelDrive.sidewaysFriction = wfcS;
-			wheelDrive.forwardFriction = wfcF;
+			wheelCol.sidewaysFriction = wfcS;
+			wheelCol.forwardFriction = wfcF;
 		}
 
 		/// !!!!!!!!!!!!!!!   END FRICTION !!!!!!!!!!!!!!!!!!!!!!!
